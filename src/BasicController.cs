@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class BasicController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Moves one unit per frame, not scaled by frame time, so speed follows frame rate;
+		// opposite keys cancel out.
+		if(Input.GetKey(KeyCode.W)){
+			transform.position += new Vector3(0, 0, 1);
+		}
+		if(Input.GetKey(KeyCode.A)){
+            // A moves toward +x and D toward -x.
+            transform.position += new Vector3(1, 0, 0);
+		}
+		if(Input.GetKey(KeyCode.S)){
+            transform.position += new Vector3(0, 0, -1);
+		}
+		if(Input.GetKey(KeyCode.D)){
+            transform.position += new Vector3(-1, 0, 0);
+        }
+        if (Input.GetKey(KeyCode.Q))
+        {
+            transform.position += new Vector3(0, 1, 0);
+        }
+        if (Input.GetKey(KeyCode.E))
+        {
+            transform.position += new Vector3(0, -1, 0);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Start is empty, so this component adds no behaviour of its own.
+/// </summary>
+public class BattleCenter : MonoBehaviour {
+	void Start () {
+	}
+}

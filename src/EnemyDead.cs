@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class EnemyDead : FlightOnDead {
+
+    public int ScoreAdd = 250;
+
+	void Start () {
+	
+	}
+
+    public override void OnDead(GameObject killer)
+    {
+        // Score is added only when the killer has a PlayerManager.
+        if (killer != null && killer.gameObject.GetComponent<PlayerManager>() != null)
+        {
+            GameManager gm = (GameManager)FindObjectOfType(typeof(GameManager));
+            gm.AddScore(ScoreAdd);
+        }
+        base.OnDead(killer);
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class PlayerDead : FlightOnDead 
+{
+	/// <summary>
+	/// Game over is signalled before the base death handling runs.
+	/// </summary>
+	public override void OnDead (GameObject killer)
+	{
+		((GameManager)FindObjectOfType(typeof(GameManager))).GameOver();
+		base.OnDead (killer);
+	}
+	
+	void Start () 
+	{		
+	}
+}
