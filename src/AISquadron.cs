@@ -108,10 +108,12 @@ public class AISquadron : MonoBehaviour
         }
         
         // Matched by name or membership; otherwise a new squad object is made, whose Awake
-        // registers it in squadrons.
+        // registers it in squadrons. Its Awake read the new object's own tag, so it takes the
+        // member's team tag instead.
         GameObject squadObj = new GameObject(member.squadName);
         AISquadron squad1 = squadObj.AddComponent<AISquadron>();
         squad1.squadName = member.squadName;
+        squad1.teamTag = member.gameObject.tag;
         return squad1;
     }
 

@@ -516,7 +516,7 @@ public class CustomAIController : MonoBehaviour {
 		}
         
 		if(squadron == null){
-			AISquadron.FindOrCreateSquadron(this);
+			squadron = AISquadron.FindOrCreateSquadron(this);
 		}
 
 		// FindOrCreateSquadron may set squadron, so this check must follow it.

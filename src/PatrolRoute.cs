@@ -3,8 +3,21 @@ using System.Collections.Generic;
 
 public class PatrolRoute : MonoBehaviour 
 {
+	public enum Types { Path, Restart, PingPong, OneShot }
+	public enum Sequence { Normal, Random }
+
 	public List<Transform> waypoints;
+	public Types patrolType;
+	public Sequence patrolSequence;
 	public static List<PatrolRoute> routes;
+
+	/// <summary>
+	/// The route's own waypoints, as MotionControls steps through them.
+	/// </summary>
+	public Transform[] patrolPoints
+	{
+		get { return waypoints.ToArray(); }
+	}
 	
 	/// <summary>
 	/// Children must be named with integers, or int.Parse throws. Names are taken in ascending

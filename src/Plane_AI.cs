@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Adding this component also adds an AIController.
+/// Adding this component also adds a CustomAIController.
 /// </summary>
-[RequireComponent (typeof (AIController))]
+[RequireComponent (typeof (CustomAIController))]
 public class Plane_AI : MonoBehaviour
 {
 	void Start ()

@@ -189,7 +189,7 @@ public class PlayerGUITargets:PlayerGUI {
 			// nose.
 			Vector3 shootVelocity = (guiManager.playerFlight.rigidbody.velocity + guiManager.playerFlight.myTransform.forward * guiManager.playerFlight.weaponSystem.ProjectileSpeed());
 			float speedReal = shootVelocity.magnitude;
-			Vector3 leadingPosition = leadTarget.LeadTargetOffset(guiManager.playerFlight.myTransform, lockedOn, speedReal, angleLead, leadMult, Time.deltaTime);
+			Vector3 leadingPosition = leadTarget.LeadTargetOffset(guiManager.playerFlight.myTransform, lockedOn, speedReal, angleLead, leadMult, Time.deltaTime, 0f);
 			// The offset moves leadingOffsetLerp * deltaTime of the way each frame, so a value of
 			// 5 at 60 fps moves about 8%. This keeps the marker from jumping.
 			leadingOffset = Vector3.Lerp(leadingOffset, leadingPosition, leadingOffsetLerp * Time.deltaTime);

@@ -5,21 +5,21 @@ using UnityEngine;
 /// object.
 /// </summary>
 [RequireComponent (typeof (PlayerDead))]
-[RequireComponent (typeof (RadarSystem))]
-[RequireComponent (typeof (PlayerController))]
+[RequireComponent (typeof (PlayerGUITargets))]
+[RequireComponent (typeof (PlayerFlightInput))]
 [RequireComponent (typeof (Indicator))]
 
 public class PlayerManager : MonoBehaviour {
 	
 	[HideInInspector]
-	public PlayerController PlayerControl;
+	public PlayerFlightInput PlayerControl;
 
     [HideInInspector]
     public Indicator Indicate;
 
 	void Awake () {
 		Indicate = GetComponent<Indicator>();
-		PlayerControl = GetComponent<PlayerController>();
+		PlayerControl = GetComponent<PlayerFlightInput>();
 	}
 
 	void Start () {

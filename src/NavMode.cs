@@ -1,0 +1,8 @@
+/// <summary>
+/// The player's view the indicator draws for.
+/// </summary>
+public enum NavMode
+{
+	Cockpit,
+	ThirdPerson
+}
