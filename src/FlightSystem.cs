@@ -32,6 +32,7 @@ public class FlightSystem : BaseBehaviour
 	[HideInInspector]
 	public WeaponSystem weaponSystem;
 	[HideInInspector]
+	[System.NonSerialized]
 	public TeamManager.Team team;
 
 	protected Vector2 axisInput;

@@ -12,4 +12,34 @@ public abstract class SceneTest
 	{
 		EngineHost.ClearScene(typeof(TeamManager).Assembly);
 	}
+
+	protected PlayerGUIManager gui;
+	protected JoyStick stick, turnStick;
+
+	/// <summary>The player's rig as a scene joins it: a menu layer with its camera and two sticks,
+	/// the GUI manager, and a Blue plane with Plane_Player, a gun rack and its camera view. Call it
+	/// inside EngineHost.LoadScene.</summary>
+	protected FlightSystem Player(Vector3 at)
+	{
+		GameObject menu = Mission.Make("menu", new Vector3(0f, 0f, -10f));
+		menu.AddComponent<Camera>().orthographic = true;
+		menu.AddComponent<MenuManager>();
+		stick = Mission.Make("stick", new Vector3(-5f, -3f, 0f)).AddComponent<JoyStick>();
+		turnStick = Mission.Make("turn stick", new Vector3(5f, -3f, 0f)).AddComponent<JoyStick>();
+		turnStick.lockY = true;
+		GameObject plane = Mission.Make("player", at);
+		plane.tag = "Blue";
+		plane.AddComponent<WeaponSystem>();
+		plane.AddComponent<Plane_Player>();
+		PlayerFlightInput input = plane.GetComponent<PlayerFlightInput>();
+		input.allowInput = true;
+		input.joyStickSensitivity = input.joyStickSensitivityTWO = 1f;
+		GameObject view = Mission.Make("view", at + new Vector3(0f, 5f, -20f), plane.transform);
+		view.AddComponent<Camera>();
+		Mission.Make("back view", at + new Vector3(0f, 5f, 20f), view.transform).AddComponent<Camera>().transform.rotation = Quaternion.LookRotation(-Vector3.forward);
+		gui = Mission.Make("gui", Vector3.zero).AddComponent<PlayerGUIManager>();
+		gui.playerFlight = plane.GetComponent<FlightSystem>();
+		gui.playerView = view.AddComponent<FlightView>();
+		return gui.playerFlight;
+	}
 }
