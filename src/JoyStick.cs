@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// On-screen stick: while a touch holds it, the input is the touch's offset from its centre over
-/// its radius, clamped to 1. lockY keeps y at 0. Released, it gives zero.
+/// On-screen stick: a touch that lands on it holds it until released, and the input is the touch's
+/// offset from its centre over its radius, clamped to 1. lockY keeps y at 0. Released, it gives
+/// zero.
 /// </summary>
 public class JoyStick : MenuButton
 {
@@ -12,12 +13,14 @@ public class JoyStick : MenuButton
 
 	protected Vector2 input;
 	protected bool heldThisFrame;
+	protected int holdingFinger;
 
 	public override bool HoverOver(Vector3 mousePos, Touch t)
 	{
 		bool b = base.HoverOver(mousePos, t);
-		if (b)
+		if (b || (onJoystick && t.fingerId == holdingFinger))
 		{
+			holdingFinger = t.fingerId;
 			heldThisFrame = true;
 			onJoystick = true;
 			input = (mousePos - myTransform.position) / radius;

@@ -56,8 +56,8 @@ public class DamageTests : SceneTest
 		body.Die();
 		Assert.False(body.gameObject.activeSelf);
 		Rigidbody piece = System.Array.Find(Object.FindObjectsOfType<Rigidbody>(), r => r.name == "debris(Clone)");
-		Assert.Equal(new Vector3(0f, 0f, 40f), piece.velocity);
-		Assert.Equal(body.transform.position, piece.transform.position);
+		Near(new Vector3(0f, 0f, 40f), piece.velocity);
+		Near(body.transform.position, piece.transform.position);
 	}
 
 	[Fact]

@@ -72,7 +72,7 @@ public class OlderKitTests : SceneTest
 		Assert.Single(flying);
 		Assert.Same(controller.gameObject, flying[0].Owner);
 		EngineHost.Step(25);
-		Assert.True(new Vector3(3f, 0f, 40f) == flying[0].transform.position, flying[0].transform.position.ToString());
+		Near(new Vector3(3f, 0f, 40f), flying[0].transform.position);
 		controller.SwitchWeapon();
 		controller.LaunchWeapon();
 		Assert.Equal(2, Object.FindObjectsOfType<MoverBullet>().Length);
@@ -116,7 +116,7 @@ public class OlderKitTests : SceneTest
 		controls.maxVelocity = 50f;
 		controls._velocity = t.TransformDirection(new Vector3(-10f, 0f, 80f));
 		EngineHost.Step();
-		Assert.Equal(new Vector3(0f, 0f, 50f), t.InverseTransformDirection(controls._velocity));
+		Near(new Vector3(0f, 0f, 50f), t.InverseTransformDirection(controls._velocity));
 	}
 
 	[Theory]

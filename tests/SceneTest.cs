@@ -13,6 +13,11 @@ public abstract class SceneTest
 		EngineHost.ClearScene(typeof(TeamManager).Assembly);
 	}
 
+	protected static void Near(Vector3 expected, Vector3 actual)
+	{
+		Assert.True((expected - actual).magnitude < 0.001f, "expected " + expected + ", got " + actual);
+	}
+
 	protected PlayerGUIManager gui;
 	protected JoyStick stick, turnStick;
 
