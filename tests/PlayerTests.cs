@@ -66,10 +66,6 @@ public class PlayerTests : SceneTest
 		FireButton button = null;
 		Fly(() =>
 		{
-			Weapon gun = Mission.Make("gun", new Vector3(0f, 100f, 10f), plane.transform).AddComponent<Weapon>();
-			gun.firingData.projectilePrefab = Mission.ProjectilePrefab(1f, 100f, 1f);
-			gun.firingData.projectileCount = 1;
-			gun.ammoData.infiniteAmmo = true;
 			button = Mission.Make("fire", new Vector3(5f, 2f, 0f)).AddComponent<FireButton>();
 			button.click = true;
 			button.preventor = stick;

@@ -36,6 +36,10 @@ public abstract class SceneTest
 		plane.tag = "Blue";
 		plane.AddComponent<WeaponSystem>();
 		plane.AddComponent<Plane_Player>();
+		Weapon gun = Mission.Make("gun", at + new Vector3(0f, 0f, 10f), plane.transform).AddComponent<Weapon>();
+		gun.firingData.projectilePrefab = Mission.ProjectilePrefab(1f, 100f, 1f);
+		gun.firingData.projectileCount = 1;
+		gun.ammoData.infiniteAmmo = true;
 		PlayerFlightInput input = plane.GetComponent<PlayerFlightInput>();
 		input.allowInput = true;
 		input.joyStickSensitivity = input.joyStickSensitivityTWO = 1f;
