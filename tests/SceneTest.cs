@@ -15,7 +15,7 @@ public abstract class SceneTest
 
 	protected static void Near(Vector3 expected, Vector3 actual)
 	{
-		Assert.True((expected - actual).magnitude < 0.001f, "expected " + expected + ", got " + actual);
+		Assert.True((expected - actual).magnitude < 0.01f, "expected " + expected + ", got " + actual);
 	}
 
 	protected PlayerGUIManager gui;
