@@ -26,10 +26,17 @@ public class MenuButton : BaseBehaviour
 		return Contains(mousePos);
 	}
 
+	/// <summary>
+	/// Called on every button after the frame's touches; a plain button keeps no touch state, so
+	/// only buttons that do (FireButton, JoyStick) act here.
+	/// </summary>
 	public virtual void AfterChecks()
 	{
 	}
 
+	/// <summary>
+	/// Called when no touch is down; like AfterChecks, only buttons with touch state act here.
+	/// </summary>
 	public virtual void NoTouch()
 	{
 	}
