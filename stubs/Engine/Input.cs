@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameTime * timeScale; } }
 	}
 
-	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, A, C, D, E, Q, S, W }
+	public enum KeyCode { None, Escape, A, C, D, E, Q, S, W }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -40,7 +40,6 @@ namespace UnityEngine
 		public static Vector3 acceleration;
 		public static Touch[] touches = new Touch[0];
 		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
@@ -57,7 +56,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform { LinuxPlayer, Android }
 
-	public enum SystemLanguage { Arabic, Chinese, English, French, German, Japanese, Korean, Russian, Spanish, Unknown }
+	public enum SystemLanguage { Arabic, Chinese, English, French, German, Japanese, Korean, Russian, Spanish }
 
 	public static class Application
 	{

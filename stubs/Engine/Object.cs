@@ -47,8 +47,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
-
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -164,7 +162,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }

@@ -60,7 +60,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 		public ContactPoint[] contacts;
 	}
 
@@ -129,8 +128,8 @@ namespace UnityEngine
 				else if (!touching.Contains(pair))
 				{
 					Vector3 point = (pair.Key.worldCenter + pair.Value.worldCenter) * 0.5f;
-					Send(pair.Key, new Collision { gameObject = pair.Value.gameObject, collider = pair.Value, contacts = new[] { new ContactPoint { point = point } } }, "OnCollisionEnter");
-					Send(pair.Value, new Collision { gameObject = pair.Key.gameObject, collider = pair.Key, contacts = new[] { new ContactPoint { point = point } } }, "OnCollisionEnter");
+					Send(pair.Key, new Collision { gameObject = pair.Value.gameObject, contacts = new[] { new ContactPoint { point = point } } }, "OnCollisionEnter");
+					Send(pair.Value, new Collision { gameObject = pair.Key.gameObject, contacts = new[] { new ContactPoint { point = point } } }, "OnCollisionEnter");
 				}
 			}
 			foreach (var pair in touching)

@@ -59,10 +59,7 @@ namespace UnityEngine
 		public float alpha = 1f;
 	}
 
-	public class AudioClip : Object
-	{
-		public float length;
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
@@ -102,7 +99,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, MiddleCenter }
+	public enum TextAnchor { UpperLeft }
 
 	public class GUIStyle
 	{
