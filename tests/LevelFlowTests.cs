@@ -3,21 +3,6 @@ using Xunit;
 
 public class LevelFlowTests : SceneTest
 {
-	readonly Sprite shown = new Sprite();
-
-	/// <summary>An animation that shows a sprite when played, to see that something was played.</summary>
-	MA_Sprite Sign(string name)
-	{
-		MA_Sprite sign = Mission.Make(name, Vector3.zero).AddComponent<MA_Sprite>();
-		sign.gameObject.AddComponent<SpriteRenderer>();
-		sign.sprites = new[] { shown };
-		return sign;
-	}
-
-	static bool Played(MA_Sprite sign) { return sign.GetComponent<SpriteRenderer>().sprite != null; }
-
-	static MenuAnimate[] Plays(MenuAnimation animation) { return new[] { new MenuAnimate { animation = animation } }; }
-
 	static GameSound Beep()
 	{
 		GameObject beep = EngineHost.Prefab("beep");
@@ -126,9 +111,7 @@ public class LevelFlowTests : SceneTest
 		MA_Sprite paused = null;
 		EngineHost.LoadScene(() =>
 		{
-			GameObject menu = Mission.Make("menu", new Vector3(0f, 0f, -10f));
-			menu.AddComponent<Camera>().orthographic = true;
-			menu.AddComponent<MenuManager>();
+			Menu();
 			pause = Mission.Make("pause", new Vector3(3f, 3f, 0f)).AddComponent<PauseButton>();
 			Mission.Make("control", Vector3.zero).AddComponent<LevelControl>().pauseAnimations = Plays(paused = Sign("paused"));
 		});

@@ -3,13 +3,6 @@ using Xunit;
 
 public class MenuTests : SceneTest
 {
-	MenuManager Menu()
-	{
-		GameObject menu = Mission.Make("menu", new Vector3(0f, 0f, -10f));
-		menu.AddComponent<Camera>().orthographic = true;
-		return menu.AddComponent<MenuManager>();
-	}
-
 	[Fact]
 	public void AClickOnAButtonPlaysItsAnimationsAfterTheirDelayOnUnscaledTime()
 	{

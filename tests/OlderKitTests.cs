@@ -5,15 +5,11 @@ using Xunit;
 public class OlderKitTests : SceneTest
 {
 	MA_Sprite failSign;
-	Sprite failed = new Sprite();
 
 	GameManager Level()
 	{
 		Mission.Teams();
-		failSign = Mission.Make("fail sign", Vector3.zero).AddComponent<MA_Sprite>();
-		failSign.gameObject.AddComponent<SpriteRenderer>();
-		failSign.sprites = new[] { failed };
-		Mission.Make("control", Vector3.zero).AddComponent<LevelControl>().missionFailedAnimations = new[] { new MenuAnimate { animation = failSign } };
+		Mission.Make("control", Vector3.zero).AddComponent<LevelControl>().missionFailedAnimations = Plays(failSign = Sign("fail sign"));
 		return Mission.Make("game", Vector3.zero).AddComponent<GameManager>();
 	}
 
@@ -38,10 +34,10 @@ public class OlderKitTests : SceneTest
 		EngineHost.Step(40);
 		Assert.True(enemy == null);
 		Assert.Equal(250, game.score);
-		Assert.Null(failSign.GetComponent<SpriteRenderer>().sprite);
+		Assert.False(Played(failSign));
 		player.GetComponent<DamageManager>().ApplyDamage(50, enemy);
 		EngineHost.Step();
-		Assert.Same(failed, failSign.GetComponent<SpriteRenderer>().sprite);
+		Assert.True(Played(failSign));
 		Assert.True(player == null);
 	}
 

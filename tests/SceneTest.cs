@@ -18,6 +18,29 @@ public abstract class SceneTest
 		Assert.True((expected - actual).magnitude < 0.01f, "expected " + expected + ", got " + actual);
 	}
 
+	/// <summary>The menu layer: an orthographic camera and the MenuManager.</summary>
+	protected static MenuManager Menu()
+	{
+		GameObject menu = Mission.Make("menu", new Vector3(0f, 0f, -10f));
+		menu.AddComponent<Camera>().orthographic = true;
+		return menu.AddComponent<MenuManager>();
+	}
+
+	static readonly Sprite shown = new Sprite();
+
+	/// <summary>An animation that shows a sprite when played, to see that something was played.</summary>
+	protected static MA_Sprite Sign(string name)
+	{
+		MA_Sprite sign = Mission.Make(name, Vector3.zero).AddComponent<MA_Sprite>();
+		sign.gameObject.AddComponent<SpriteRenderer>();
+		sign.sprites = new[] { shown };
+		return sign;
+	}
+
+	protected static bool Played(MA_Sprite sign) { return sign.GetComponent<SpriteRenderer>().sprite != null; }
+
+	protected static MenuAnimate[] Plays(MenuAnimation animation) { return new[] { new MenuAnimate { animation = animation } }; }
+
 	protected PlayerGUIManager gui;
 	protected JoyStick stick, turnStick;
 
@@ -26,9 +49,7 @@ public abstract class SceneTest
 	/// inside EngineHost.LoadScene.</summary>
 	protected FlightSystem Player(Vector3 at)
 	{
-		GameObject menu = Mission.Make("menu", new Vector3(0f, 0f, -10f));
-		menu.AddComponent<Camera>().orthographic = true;
-		menu.AddComponent<MenuManager>();
+		Menu();
 		stick = Mission.Make("stick", new Vector3(-5f, -3f, 0f)).AddComponent<JoyStick>();
 		turnStick = Mission.Make("turn stick", new Vector3(5f, -3f, 0f)).AddComponent<JoyStick>();
 		turnStick.lockY = true;
