@@ -140,7 +140,11 @@ public class AISquadron : MonoBehaviour
         for (int index = 0; index < squadMembers.Count; ++index)
         {
             squadMembers[index].flight.team = team;
-            team.teamObjects.Add(squadMembers[index].transform);
+            // A member that joined through AddToSquad before this Start is already listed.
+            if (!team.teamObjects.Contains(squadMembers[index].transform))
+            {
+                team.teamObjects.Add(squadMembers[index].transform);
+            }
         }
     }
 

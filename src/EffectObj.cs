@@ -8,6 +8,7 @@ public class EffectObj : ResourcePoolObj {
 
     protected override void BaseFixedUpdate()
     {
+        base.BaseFixedUpdate();
         light.intensity -= lightMult * Time.deltaTime;
     }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's main volume. Setting it tells every GameSoundAdjustor in the scene.
+/// The game's main volume, kept across scene loads. Setting it tells every GameSoundAdjustor in the scene.
 /// </summary>
 public class GameSounds : MonoBehaviour
 {
@@ -28,6 +28,16 @@ public class GameSounds : MonoBehaviour
 
 	void Awake()
 	{
-		gameSounds = this;
+		// The first instance survives scene loads, so the chosen volume holds. Later copies
+		// destroy themselves.
+		if (gameSounds == null)
+		{
+			gameSounds = this;
+			DontDestroyOnLoad(gameObject);
+		}
+		else
+		{
+			Destroy(gameObject);
+		}
 	}
 }

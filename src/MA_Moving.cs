@@ -18,14 +18,15 @@ public class MA_Moving : MenuAnimation
             Vector3 target = movePoints[mode].localPosition;
             if (notLocal) { target = movePoints[mode].position; }
 
+            // A held axis keeps the item's own value, in the same space as the target.
+            Vector3 v = notLocal ? myTransform.position : myTransform.localPosition;
             if (!moveX) 
             { 
-                Vector3 v = myTransform.localPosition;
                 target.x = v.x; 
             }
             if (!moveY) 
             { 
-                target.y = myTransform.localPosition.y;
+                target.y = v.y;
             }
 
             if (!notLocal)

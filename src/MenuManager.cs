@@ -71,6 +71,9 @@ public class MenuManager : MonoBehaviour
 	{
 		buttons.RemoveAll(b => b == null);
 		bool touchDown = false;
+		// A button is given the frame's touches only until one hovers it, so a later touch
+		// elsewhere does not undo that hover.
+		List<MenuButton> hovered = new List<MenuButton>();
 		foreach (Touch t in CurrentTouches())
 		{
 			Vector3 point = menuCamera.ScreenToWorldPoint(t.position);
@@ -81,7 +84,10 @@ public class MenuManager : MonoBehaviour
 				if (!button.isActiveAndEnabled) continue;
 				if (!ended)
 				{
-					button.HoverOver(point, t);
+					if (!hovered.Contains(button) && button.HoverOver(point, t))
+					{
+						hovered.Add(button);
+					}
 				}
 				else if (button.Contains(point))
 				{

@@ -24,7 +24,7 @@ public class ThirdPersonIndicator : BaseBehaviour {
 			// zero; with left -1 and right 1, 0.5 gives 0.
 			if (MenuManager.menu.right != 0f) {
 				localPos.x = MenuManager.menu.left + (screenPos.x * (MenuManager.menu.right - MenuManager.menu.left));
-				localPos.y = MenuManager.menu.top + (screenPos.y * (MenuManager.menu.bottom - MenuManager.menu.top));
+				localPos.y = MenuManager.menu.bottom + (screenPos.y * (MenuManager.menu.top - MenuManager.menu.bottom));
 				moveThis.localPosition = localPos;
 			}
 			moveThis.eulerAngles = new Vector3(0f,0f,myTransform.eulerAngles.z);

@@ -85,5 +85,6 @@ public class TurretAI : BaseBehaviour {
 				}
 			}
 		}
+		if (target != null) leadingTarget.SetLastPosRot(target);
 	}
 }

@@ -84,19 +84,25 @@ public class DamageTests : SceneTest
 	}
 
 	[Fact]
-	public void AnEffectsLightFadesFromItsStartingIntensityEachTimeItIsReset()
+	public void AnEffectsLightFadesFromItsStartingIntensityEachTimeItIsResetWhileItFollowsItsHostAndGoesBackAfterItsLifeTime()
 	{
 		GameObject flash = EngineHost.Prefab("flash");
 		flash.AddComponent<Light>().intensity = 3f;
 		EffectObj effect = flash.AddComponent<EffectObj>();
 		effect.lightMult = 10f;
+		effect.lifeTime = 0.2f;
 		ResourcePool pool = ResourcePool.FindPoolByPrefab(effect);
 		EngineHost.Step(10);
 		ResourcePoolObj shown = pool.GetObjectFromPool();
+		Transform host = Mission.Make("host", new Vector3(4f, 0f, 0f)).transform;
+		shown.Attach(host);
 		EngineHost.Step(5);
 		Assert.Equal(2f, shown.light.intensity, 3);
+		Near(host.position, shown.transform.position);
 		shown.ResetAll();
 		Assert.Equal(3f, shown.light.intensity);
+		EngineHost.Step(11);
+		Assert.False(shown.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -135,6 +141,7 @@ public class DamageTests : SceneTest
 		turret.wep.onFire += () => shots++;
 		EngineHost.Step(27);
 		Assert.Equal(0, shots);
+		Near(Vector3.zero, turret.leadingOffset);
 		Assert.Equal(43.2f, Quaternion.Angle(turret.transform.rotation, Quaternion.LookRotation(-Vector3.right)), 1);
 		EngineHost.Step(33);
 		Assert.True(shots > 0);

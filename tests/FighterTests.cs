@@ -159,6 +159,6 @@ public class FighterTests : SceneTest
 		Assert.Equal("Crow", stray.squadron.squadName);
 		Assert.Equal("Crow 1", stray.name);
 		Assert.Same(TeamManager.GetMyTeam("Red"), stray.flight.team);
-		Assert.Contains(stray.transform, TeamManager.GetMyTeam("Red").teamObjects);
+		Assert.Single(TeamManager.GetMyTeam("Red").teamObjects, stray.transform);
 	}
 }

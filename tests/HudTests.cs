@@ -110,5 +110,6 @@ public class HudTests : SceneTest
 		Vector3 screen = marker.useCam.WorldToScreenPoint(plane.transform.position);
 		MenuManager menu = MenuManager.menu;
 		Assert.Equal(menu.left + screen.x / Screen.width * (menu.right - menu.left), marker.targetRenderer.transform.localPosition.x, 3);
+		Assert.Equal(menu.bottom + screen.y / Screen.height * (menu.top - menu.bottom), marker.targetRenderer.transform.localPosition.y, 3);
 	}
 }

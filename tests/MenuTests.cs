@@ -56,18 +56,21 @@ public class MenuTests : SceneTest
 	public void AGroupReportsDoneWhenAllItsMovesHaveArrived()
 	{
 		MA_Group group = null;
-		MA_Moving slow = null;
+		MA_Moving slow = null, world = null;
 		EngineHost.LoadScene(() =>
 		{
 			Menu();
 			Transform point = Mission.Make("point", new Vector3(0f, 2f, 0f)).transform;
 			MA_Moving fast = Mission.Make("fast", Vector3.zero).AddComponent<MA_Moving>();
 			slow = Mission.Make("slow", Vector3.zero).AddComponent<MA_Moving>();
-			fast.movePoints = slow.movePoints = new[] { point };
-			fast.moveSpeed = 4f;
+			world = Mission.Make("world", new Vector3(11f, 0f, 0f), Mission.Make("panel", new Vector3(10f, 0f, 0f)).transform).AddComponent<MA_Moving>();
+			fast.movePoints = slow.movePoints = world.movePoints = new[] { point };
+			fast.moveSpeed = world.moveSpeed = 4f;
 			slow.moveSpeed = 1f;
+			world.notLocal = true;
+			world.moveX = false;
 			group = Mission.Make("group", Vector3.zero).AddComponent<MA_Group>();
-			group.animateGroup = new[] { new MenuAnimate { animation = fast }, new MenuAnimate { animation = slow } };
+			group.animateGroup = new[] { new MenuAnimate { animation = fast }, new MenuAnimate { animation = slow }, new MenuAnimate { animation = world } };
 		});
 		EngineHost.Step();
 		bool done = false;
@@ -77,6 +80,7 @@ public class MenuTests : SceneTest
 		EngineHost.Step(45);
 		Assert.True(done);
 		Near(new Vector3(0f, 2f, 0f), slow.transform.position);
+		Near(new Vector3(11f, 2f, 0f), world.transform.position);
 	}
 
 	[Fact]

@@ -77,13 +77,16 @@ public class PlayerTests : SceneTest
 		Assert.Equal(1, shots);
 		Input.touches = new Touch[0];
 		EngineHost.Step();
+		Touch(button.transform.position, turnStick.transform.position);
+		EngineHost.Step(5);
+		Assert.Equal(2, shots);
 		button.click = false;
 		Touch(button.transform.position);
 		EngineHost.Step(5);
-		Assert.Equal(6, shots);
+		Assert.Equal(7, shots);
 		Touch(stick.transform.position, button.transform.position);
 		EngineHost.Step(5);
-		Assert.Equal(6, shots);
+		Assert.Equal(7, shots);
 	}
 
 	[Fact]

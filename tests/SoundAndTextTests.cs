@@ -45,7 +45,7 @@ public class SoundAndTextTests : SceneTest
 	}
 
 	[Fact]
-	public void TheSoundToggleFlipsTheMainVolumeTheMusicFollowsAndTheIconsMatch()
+	public void TheSoundToggleFlipsTheMainVolumeTheMusicFollowsTheIconsMatchAndItHoldsAcrossASceneLoad()
 	{
 		MA_SoundToggle toggle = null;
 		MusicManager music = null;
@@ -68,6 +68,10 @@ public class SoundAndTextTests : SceneTest
 		Assert.Equal(0f, GameSounds.gameSounds.mainVolume);
 		Assert.Equal(0f, music.audio.volume);
 		Assert.Same(off, shown.sprite);
+		Application.LoadLevel("next");
+		EngineHost.LoadScene(() => Mission.Make("sounds", Vector3.zero).AddComponent<GameSounds>());
+		EngineHost.Step();
+		Assert.Equal(0f, GameSounds.gameSounds.mainVolume);
 	}
 
 	[Fact]
