@@ -12,6 +12,7 @@ public class BubbleInfoUGUI : MonoBehaviour
 	public GameObject[] m_TextAndIcons;
 	
 	public static BubbleInfoUGUI Instance;
+	Coroutine hideText;
 	static bool bInit;
 	
 	void Awake ()
@@ -29,6 +30,7 @@ public class BubbleInfoUGUI : MonoBehaviour
 		if(Instance!=null && Instance==this)
 		{
 			Instance=null;
+			bInit=false;
 		}
 	}
 	
@@ -39,7 +41,7 @@ public class BubbleInfoUGUI : MonoBehaviour
 		m_Text.gameObject.SetActive(true);
 		
 		// Stops the pending hide so a new message is not switched off by an earlier timer.
-		StopAllCoroutines();
+		if(hideText!=null) StopCoroutine(hideText);
 		
 		m_Text.text=str;
 		m_Text.color=new Color(m_Text.color.r,m_Text.color.g,m_Text.color.b, 1f);
@@ -49,7 +51,7 @@ public class BubbleInfoUGUI : MonoBehaviour
 		iTween.MoveTo(m_Text.gameObject, iTween.Hash("position", new Vector3(0, 80, 0), "time", time, "easetype", iTween.EaseType.easeInCubic, "looptype", iTween.LoopType.none,"islocal", true, "ignoretimescale", true));
 		iTween.FadeTo(m_Text.gameObject, 0f, time);
 		
-		StartCoroutine(_DelayHideText(time));
+		hideText=StartCoroutine(_DelayHideText(time));
 	}
 	
 	IEnumerator _DelayHideText(float t)

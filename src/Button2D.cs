@@ -56,7 +56,7 @@ public class Button2D : MonoBehaviour
 		if(!isInit)
 		{
 			if(uiImage!=null) uiRect=uiImage.GetComponent<RectTransform>();
-			if(uiTextGlow!=null) uiTextGlow=uiText.GetComponent<Outline>();
+			if(uiTextGlow==null && uiText!=null) uiTextGlow=uiText.GetComponent<Outline>();
 			// When both image and text are set, the text's RectTransform wins because it is
 			// assigned last.
 			if(uiText!=null) uiRect=uiText.GetComponent<RectTransform>();
@@ -78,7 +78,7 @@ public class Button2D : MonoBehaviour
 		if(!isInit)
 		{
 			if(uiImage!=null) uiRect=uiImage.GetComponent<RectTransform>();
-			if(uiTextGlow!=null) uiTextGlow=uiText.GetComponent<Outline>();
+			if(uiTextGlow==null && uiText!=null) uiTextGlow=uiText.GetComponent<Outline>();
 			if(uiText!=null) uiRect=uiText.GetComponent<RectTransform>();
 			
 			startPosition=uiRect.anchoredPosition;
@@ -116,7 +116,7 @@ public class Button2D : MonoBehaviour
 	public void Start()
 	{
 		if(uiImage!=null) uiRect=uiImage.GetComponent<RectTransform>();
-		if(uiTextGlow!=null) uiTextGlow=uiText.GetComponent<Outline>();
+		if(uiTextGlow==null && uiText!=null) uiTextGlow=uiText.GetComponent<Outline>();
 		if(uiText!=null) uiRect=uiText.GetComponent<RectTransform>();
 		
 		startPosition=uiRect.anchoredPosition;
@@ -149,7 +149,7 @@ public class Button2D : MonoBehaviour
 		
 		
 		// Scale eases toward maxScale each frame, so a press grows gradually.
-		uiRect.localScale=Vector2.Lerp(uiRect.localScale,maxScale,0.2f);
+		uiRect.localScale=Vector3.Lerp(uiRect.localScale,maxScale,0.2f);
 	}
 	
 	#endregion

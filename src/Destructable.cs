@@ -70,8 +70,9 @@ public class Destructable : BaseBehaviour {
 
     public void Hurt(float damage)
     {
-        // Zero or negative damage is ignored, so Hurt never heals.
-        if (damage > 0)
+        // Zero or negative damage is ignored, so Hurt never heals. A body already down takes no
+        // more, so a second hit in the same frame does not make it die twice.
+        if (damage > 0 && health > 0)
         {
             health -= damage;
             if (hitSound != null)

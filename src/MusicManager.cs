@@ -35,6 +35,7 @@ public class MusicManager : GameSoundAdjustor {
 	
 	public void PlayMusic(AudioClip musicClip)
 	{
+		stopMusic = false;
 		// While a clip is playing, the new one is queued and Update fades out first. A second call
 		// during the fade replaces the queued clip.
 		if(audio.isPlaying)

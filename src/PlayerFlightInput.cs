@@ -40,7 +40,7 @@ public class PlayerFlightInput : MonoBehaviour
 		TeamManager.AddToTeam(transform);
 		
 		// Detaches the camera so it is no longer moved by the plane's transform.
-		view.transform.parent = null;
+		if (view != null) view.transform.parent = null;
 
 		// The stick without lockY drives pitch/roll and the one with lockY drives turning. If
 		// several match, the last one found wins.

@@ -113,9 +113,10 @@ public class PlayerGUITargets:PlayerGUI {
 										RenderLeadingTarget(target);
 									}
 									// A lock is only picked up while none is held, and only from
-									// an on-screen enemy inside lockingDistance. The weapon system
-									// gets the same target.
-									if (isEnemy && lockedOn == null && (guiManager.playerFlight.myTransform.position - target.position).sqrMagnitude <= lockingDistance * lockingDistance) {
+									// an on-screen enemy inside lockingDistance; a lock taken in this
+									// pass gives way to a nearer one. The weapon system gets the same
+									// target.
+									if (isEnemy && (lockedOn == null || smallestDistance < float.MaxValue) && (guiManager.playerFlight.myTransform.position - target.position).sqrMagnitude <= lockingDistance * lockingDistance) {
 										float distToTest = (guiManager.playerFlight.myTransform.position - target.position).sqrMagnitude;
 										if (distToTest < smallestDistance) { 
 											smallestDistance = distToTest;

@@ -52,7 +52,7 @@ public class PluginScript
 	{
 		if (uuid == null) {
 			uuid = SystemInfo.deviceUniqueIdentifier;
-			uuid = _GetAndroidId ();
+			if (AndroidClass.IsAndroidPlatform ()) uuid = _GetAndroidId ();
 		}
 		return uuid;
 	}

@@ -23,7 +23,7 @@ public class PushBackZone : BaseBehaviour {
 	}
 
 	void OnTriggerExit(Collider other) {
-		if (other.gameObject.tag == pushTag) {
+		if (rotateThis != null && other.gameObject.tag == pushTag) {
 			rotateThis.preventInput = false;
 			rotateThis = null;
 			taken = false;

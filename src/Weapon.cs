@@ -202,15 +202,18 @@ public class Weapon : BaseBehaviour {
 	
 	public virtual void ReloadAmmo() {
 		// Full-clip mode starts the timer only once ammo reaches zero; per-one mode starts it
-		// whenever it isn't already running.
+		// whenever it isn't already running. The start-reload sound plays only when it starts.
+		bool started = false;
 		if (!ammoData.regainPerOne && ammoData.curAmmo == 0) {
 			//Start a reloading process;
 			ammoData.ammoRegainTimer = ammoData.ammoRegainTime;
+			started = true;
 		}
 		else if (ammoData.regainPerOne && ammoData.ammoRegainTimer <= 0f) {
 			ammoData.ammoRegainTimer = ammoData.ammoRegainTime;
+			started = true;
 		}
-		if (audioData.playAudio && audioData.startReloadSound != null) {
+		if (started && audioData.playAudio && audioData.startReloadSound != null) {
 			audioData.startReloadSound.Play(myTransform.position);
 		}
 	}

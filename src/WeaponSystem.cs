@@ -52,7 +52,7 @@ public class WeaponSystem : MonoBehaviour
 	{
 		// Wraps past the last weapon to the first, e.g. with three weapons, 2 goes to 0.
 		currentWeapon += 1;
-		if(currentWeapon == weapons.Count)
+		if(currentWeapon >= weapons.Count)
 		{
 			currentWeapon = 0;
 		}

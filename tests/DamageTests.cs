@@ -20,19 +20,20 @@ public class DamageTests : SceneTest
 	}
 
 	[Fact]
-	public void HurtIgnoresZeroOrLessAndAtZeroTheBodyDiesLeavesItsTeamAndRunsOnDestroy()
+	public void HurtIgnoresZeroOrLessAndAtZeroTheBodyDiesOnceLeavesItsTeamAndRunsOnDestroy()
 	{
 		Destructable body = Body("Red");
 		Assert.Contains(body.transform, TeamManager.GetMyTeam("Red").teamObjects);
-		bool told = false;
-		body.onDestroy += () => told = true;
+		int told = 0;
+		body.onDestroy += () => told++;
 		body.Hurt(-10f);
 		body.Hurt(0f);
 		Assert.Equal(50f, body.health);
 		body.Hurt(20f);
 		Assert.Equal(30f, body.health);
 		body.Hurt(30f);
-		Assert.True(told);
+		body.Hurt(10f);
+		Assert.Equal(1, told);
 		EngineHost.Step();
 		Assert.True(body == null);
 		Assert.Empty(TeamManager.GetMyTeam("Red").teamObjects);
@@ -112,7 +113,7 @@ public class DamageTests : SceneTest
 		Transform near = null;
 		EngineHost.LoadScene(() =>
 		{
-			Mission.Teams();
+			Mission.Teams().teams[0].enemyTags = new[] { "Green", "Red" };
 			GameObject tower = Mission.Make("tower", Vector3.zero);
 			tower.tag = "Blue";
 			tower.AddComponent<WeaponSystem>();

@@ -45,6 +45,10 @@ public class PlayerTests : SceneTest
 		EngineHost.Step();
 		Assert.False(stick.onJoystick);
 		Near(Vector2.zero, stick.GetJoystickInput());
+		Fly(() => gui.playerView.transform.parent = null);
+		Touch(stick.transform.position + new Vector3(0f, 0.5f, 0f));
+		EngineHost.Step(25);
+		Assert.True(plane.transform.forward.y < -0.3f, "no view on the plane, nose down: " + plane.transform.forward);
 	}
 
 	[Fact]
@@ -114,13 +118,17 @@ public class PlayerTests : SceneTest
 		Fly(() =>
 		{
 			plane.gameObject.AddComponent<SphereCollider>().radius = 5f;
-			GameObject zone = Mission.Make("edge", new Vector3(0f, 100f, 0f));
-			zone.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
-			zone.AddComponent<SphereCollider>().isTrigger = true;
-			zone.GetComponent<SphereCollider>().radius = 200f;
-			PushBackZone push = zone.AddComponent<PushBackZone>();
-			push.pushTag = "Blue";
-			push.pushRotate = 1f;
+			// The second zone overlaps the first, which already steers the plane.
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject zone = Mission.Make("edge", new Vector3(0f, 100f, 0f));
+				zone.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
+				zone.AddComponent<SphereCollider>().isTrigger = true;
+				zone.GetComponent<SphereCollider>().radius = 200f;
+				PushBackZone push = zone.AddComponent<PushBackZone>();
+				push.pushTag = "Blue";
+				push.pushRotate = 1f;
+			}
 		});
 		EngineHost.Step(150);
 		Assert.True(plane.preventInput);

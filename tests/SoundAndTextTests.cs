@@ -42,6 +42,13 @@ public class SoundAndTextTests : SceneTest
 		Mission.Make("stop", Vector3.zero).AddComponent<StopMusic>();
 		EngineHost.Step(25);
 		Assert.False(source.isPlaying);
+		first.PlayMusic(intro);
+		first.StopMusic();
+		EngineHost.Step(5);
+		first.PlayMusic(battle);
+		EngineHost.Step(40);
+		Assert.True(source.isPlaying);
+		Assert.Same(battle, source.clip);
 	}
 
 	[Fact]
@@ -134,5 +141,11 @@ public class SoundAndTextTests : SceneTest
 	{
 		Application.systemLanguage = system;
 		Assert.Equal(expected, PluginScript.GetLanguage());
+	}
+
+	[Fact]
+	public void OffAndroidTheUuidIsTheDevicesIdentifier()
+	{
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, PluginScript.GetUUID());
 	}
 }

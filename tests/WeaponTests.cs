@@ -51,6 +51,14 @@ public class WeaponTests : SceneTest
 		Rack(g => { g.ammoData.infiniteAmmo = true; g.firingData.refireRate = 0.1f; });
 		HoldTrigger(50);
 		Assert.Equal(10, shots);
+		Weapon spare = Mission.Make("spare", Vector3.zero, rack.transform).AddComponent<Weapon>();
+		EngineHost.Step();
+		rack.NextWeapon();
+		Object.Destroy(spare.gameObject);
+		EngineHost.Step();
+		rack.NextWeapon();
+		HoldTrigger(10);
+		Assert.Equal(12, shots);
 	}
 
 	[Fact]

@@ -139,5 +139,9 @@ public class WidgetTests : SceneTest
 		Assert.True(icons[1].activeSelf);
 		Assert.False(icons[2].activeSelf);
 		Assert.Equal("+5", icons[1].GetComponentInChildren<Text>().text);
+		Object.Destroy(bubble.gameObject);
+		EngineHost.Step();
+		bubble = Mission.Make("bubble", Vector3.zero).AddComponent<BubbleInfoUGUI>();
+		Assert.Same(bubble, BubbleInfoUGUI.Instance);
 	}
 }

@@ -195,6 +195,7 @@ namespace UnityEngine
 			return co;
 		}
 
+		public void StopCoroutine(Coroutine routine) { EngineHost.coroutines.Remove(routine); }
 		public void StopAllCoroutines() { EngineHost.coroutines.RemoveAll(co => co.owner == (object)this); }
 	}
 
