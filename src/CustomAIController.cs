@@ -258,7 +258,6 @@ public class CustomAIController : MonoBehaviour {
 
         foreach (TeamManager.Team m_team2 in flight.team.enemyTeams)
         {
-            if (m_team2 == null) continue;
             foreach (Transform m_enemy in m_team2.teamObjects)
             {
                 Vector3 dif = m_enemy.position - flight.myTransform.position;//nearest enemy
@@ -459,7 +458,6 @@ public class CustomAIController : MonoBehaviour {
 
                 foreach (TeamManager.Team m_team2 in flight.team.enemyTeams)
                 {
-                    if (m_team2 == null) continue;
                     foreach (Transform m_enemy in m_team2.teamObjects)
                     {
                         Vector3 dif = m_enemy.position - flight.myTransform.position;

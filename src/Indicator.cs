@@ -37,7 +37,6 @@ public class Indicator : MonoBehaviour
 		float half = NavEnemySize / 2f;
 		foreach (TeamManager.Team enemyTeam in flight.team.enemyTeams)
 		{
-			if (enemyTeam == null) continue;
 			foreach (Transform enemy in enemyTeam.teamObjects)
 			{
 				Vector3 screenPos = cam.WorldToScreenPoint(enemy.position);

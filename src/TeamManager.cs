@@ -34,12 +34,13 @@ public class TeamManager : MonoBehaviour {
 		teamManager = this;
 		
 		// Turns enemy tag names into Team references once. IsEnemy and turret targeting read
-		// enemyTeams, and a tag with no matching team leaves a null entry.
+		// enemyTeams, and a tag with no matching team is left out.
 		foreach (Team team in teams) {
 			team.enemyTeams = new Team[team.enemyTags.Length];
 			for (int i=0; i<team.enemyTags.Length; i++) {
 				team.enemyTeams[i] = GetMyTeam(team.enemyTags[i]);
 			}
+			team.enemyTeams = System.Array.FindAll(team.enemyTeams, enemy => enemy != null);
 		}
 	}
 	

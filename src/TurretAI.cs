@@ -74,7 +74,6 @@ public class TurretAI : BaseBehaviour {
 	protected void LocateEnemy () {
 		float closestEnemyDist = float.MaxValue;
 		foreach (TeamManager.Team team in AIteam.enemyTeams) {
-			if (team == null) continue;
 			foreach (Transform enemy in team.teamObjects) {
 				Vector3 distVec = enemy.position - myTransform.position;
 				float sqrDist = distVec.sqrMagnitude;
