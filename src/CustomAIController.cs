@@ -423,8 +423,7 @@ public class CustomAIController : MonoBehaviour {
 					pushForce.z = 0.0f;//no push along the other fighter's forward axis
                   
 					pushForce = m_fighter.flight.myTransform.rotation * pushForce;
-					Rigidbody AIRigidbody = m_fighter.flight.rigidbody;
-					AIRigidbody.velocity += pushForce;
+					m_fighter.flight.rigidbody.velocity += pushForce;
 				}
 			}
 		}

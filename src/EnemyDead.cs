@@ -11,9 +11,9 @@ public class EnemyDead : FlightOnDead {
     public override void OnDead(GameObject killer)
     {
         // Score is added only when the killer has a PlayerManager.
-        if (killer != null && killer.gameObject.GetComponent<PlayerManager>() != null)
+        if (killer != null && killer.GetComponent<PlayerManager>() != null)
         {
-            GameManager gm = (GameManager)FindObjectOfType(typeof(GameManager));
+            GameManager gm = FindObjectOfType<GameManager>();
             gm.AddScore(ScoreAdd);
         }
         base.OnDead(killer);

@@ -36,9 +36,7 @@ public class ExplosionObject : MonoBehaviour {
 				}
 			if (gm.rigidbody != null)
 			{
-				float Force1 = Random.Range(-Force.x,Force.x);
-				float Force2 = Random.Range(-Force.y,Force.y);
-				Vector3 ForceMult = new Vector3(Force1,Force2,Random.Range(-Force.z,Force.z));
+				Vector3 ForceMult = new Vector3(Random.Range(-Force.x,Force.x),Random.Range(-Force.y,Force.y),Random.Range(-Force.z,Force.z));
 				gm.rigidbody.AddForce(ForceMult);
 				
 			     

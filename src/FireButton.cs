@@ -52,7 +52,7 @@ public class FireButton : MenuButton {
 
     void Start()
     {
-        input = (PlayerFlightInput)FindObjectOfType(typeof(PlayerFlightInput));
+        input = FindObjectOfType<PlayerFlightInput>();
         ButtonStart();
     }
 }

@@ -169,7 +169,7 @@ public class Keyboard : MonoBehaviour {
 			// Real time times four gives a quarter-second slide that still runs when the time
 			// scale is zero.
 			float val = ((Time.realtimeSinceStartup - timer) * 4f);
-			float posY = Mathf.Lerp (halfHeight, -halfHeight, val*1f);
+			float posY = Mathf.Lerp (halfHeight, -halfHeight, val);
 			Vector2 pos = keybRT.anchoredPosition;
 			pos.y = posY;
 			keybRT.anchoredPosition = pos;
@@ -197,7 +197,7 @@ public class Keyboard : MonoBehaviour {
 		float halfHeight = keybRT.rect.height / 2f;
 		while (flag == false) {
 			float val = ((Time.realtimeSinceStartup - timer) * 4f);
-			float posY = Mathf.Lerp (-halfHeight, halfHeight, val*1f);
+			float posY = Mathf.Lerp (-halfHeight, halfHeight, val);
 			Vector2 pos = keybRT.anchoredPosition;
 			pos.y = posY;
 			keybRT.anchoredPosition = pos;

@@ -19,25 +19,18 @@ public class MD5 : MonoBehaviour
 	/// </summary>
 	public static string MD5Sum (string strToEncrypt)
 	{
-		UTF8Encoding utf8Encoding;
-		byte[] bytes;
-		MD5CryptoServiceProvider mD5CryptoServiceProvider;
-		byte[] hash;
-		string hashText;
-		int index;
+		UTF8Encoding utf8Encoding = new UTF8Encoding ();
+		byte[] bytes = utf8Encoding.GetBytes (strToEncrypt);
+		MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider ();
+		byte[] hash = md5.ComputeHash (bytes);
+		string hashText = "";
 
-		utf8Encoding = new UTF8Encoding ();
-		bytes = utf8Encoding.GetBytes (strToEncrypt);
-		mD5CryptoServiceProvider = new MD5CryptoServiceProvider ();
-		hash = mD5CryptoServiceProvider.ComputeHash (bytes);
-		hashText = "";
-
-		for (index = 0; index < hash.Length; index++) {
+		for (int index = 0; index < hash.Length; index++) {
 			// Each byte is padded to two digits, e.g. 0x0a gives "0a", not "a".
-			hashText += Convert.ToString (hash [index], 16).PadLeft (2, "0" [0]);
+			hashText += Convert.ToString (hash [index], 16).PadLeft (2, '0');
 		}
 		
 		// The 16 bytes already give 32 characters, so this padding adds nothing.
-		return hashText.PadLeft (32, "0" [0]);
+		return hashText.PadLeft (32, '0');
 	}
 }

@@ -7,7 +7,7 @@ public class PlayerDead : FlightOnDead
 	/// </summary>
 	public override void OnDead (GameObject killer)
 	{
-		((GameManager)FindObjectOfType(typeof(GameManager))).GameOver();
+		FindObjectOfType<GameManager>().GameOver();
 		base.OnDead (killer);
 	}
 	

@@ -114,8 +114,7 @@ public class PluginScript
 		{
 			// The field is readonly, so it can only be set here in the constructor.
 			if (_AndroidJavaClass == null) {
-				AndroidJavaClass jc = new AndroidJavaClass ("com.selrora.common.Tool");
-				_AndroidJavaClass = jc;
+				_AndroidJavaClass = new AndroidJavaClass ("com.selrora.common.Tool");
 			}
 		}
 		

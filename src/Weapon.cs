@@ -91,8 +91,7 @@ public class Weapon : BaseBehaviour {
 	/// Returns the nearest WeaponSystem on this object or any ancestor, or null.
 	/// </summary>
 	protected WeaponSystem FindWeaponSystem (Transform trf) {
-		WeaponSystem trg = null;
-		trg = trf.GetComponent<WeaponSystem>();
+		WeaponSystem trg = trf.GetComponent<WeaponSystem>();
 		if (trg != null) {
 			return trg;
 		}
