@@ -256,21 +256,21 @@ public class CustomAIController : MonoBehaviour {
 		float closestDistSqr = float.MaxValue;//compare squared distances to avoid the root calculation
 		Transform closestObj = null;
 
-        foreach (TeamManager.Team m_team2 in flight.team.enemyTeams)
+        foreach (TeamManager.Team enemyTeam in flight.team.enemyTeams)
         {
-            foreach (Transform m_enemy in m_team2.teamObjects)
+            foreach (Transform enemy in enemyTeam.teamObjects)
             {
-                Vector3 dif = m_enemy.position - flight.myTransform.position;//nearest enemy
+                Vector3 dif = enemy.position - flight.myTransform.position;//nearest enemy
                 float sqrDist = dif.sqrMagnitude;
 
                 if (sqrDist < closestDistSqr && sqrDist < engagement.engageRange * engagement.engageRange)
                 {
-                    Vector3 dif2 = m_enemy.position - motion.route.waypoints[motion.route.FindNearestWaypoint(m_enemy.position)].position;
+                    Vector3 dif2 = enemy.position - motion.route.waypoints[motion.route.FindNearestWaypoint(enemy.position)].position;
                     float sqrDist2 = dif2.sqrMagnitude;
                     if (sqrDist2 < targetting.combatRange*targetting.combatRange)
                     {//within combat range of the route
                         closestDistSqr = sqrDist;
-                        closestObj = m_enemy;
+                        closestObj = enemy;
                     }
 			    }
 		    }
@@ -410,20 +410,20 @@ public class CustomAIController : MonoBehaviour {
 	/// at zero distance it is zero.
 	/// </summary>
 	protected void PushAwayOtherAI(){
-		foreach(CustomAIController m_fighter in AIFighters){
-			if(m_fighter != this){
-				Vector3 dif =  m_fighter.flight.myTransform.position - flight.myTransform.position;
+		foreach(CustomAIController fighter in AIFighters){
+			if(fighter != this){
+				Vector3 dif =  fighter.flight.myTransform.position - flight.myTransform.position;
 				float distSqr = dif.sqrMagnitude;
 				if(distSqr < motion.pushAwayRange * motion.pushAwayRange){
-					Vector3 pushForce = (m_fighter.flight.myTransform.position - flight.myTransform.position) * (motion.pushStrength / motion.pushAwayRange);
+					Vector3 pushForce = (fighter.flight.myTransform.position - flight.myTransform.position) * (motion.pushStrength / motion.pushAwayRange);
 
 					// Working in the other fighter's local frame lets its forward component be
 					// dropped, so its speed along the nose is unchanged.
-					pushForce = Quaternion.Inverse(m_fighter.flight.myTransform.rotation) * pushForce;
+					pushForce = Quaternion.Inverse(fighter.flight.myTransform.rotation) * pushForce;
 					pushForce.z = 0.0f;//no push along the other fighter's forward axis
                   
-					pushForce = m_fighter.flight.myTransform.rotation * pushForce;
-					m_fighter.flight.rigidbody.velocity += pushForce;
+					pushForce = fighter.flight.myTransform.rotation * pushForce;
+					fighter.flight.rigidbody.velocity += pushForce;
 				}
 			}
 		}
@@ -455,16 +455,16 @@ public class CustomAIController : MonoBehaviour {
 				float closestDistSqr = float.MaxValue;
 				Transform closestObj = null;
 
-                foreach (TeamManager.Team m_team2 in flight.team.enemyTeams)
+                foreach (TeamManager.Team enemyTeam in flight.team.enemyTeams)
                 {
-                    foreach (Transform m_enemy in m_team2.teamObjects)
+                    foreach (Transform enemy in enemyTeam.teamObjects)
                     {
-                        Vector3 dif = m_enemy.position - flight.myTransform.position;
+                        Vector3 dif = enemy.position - flight.myTransform.position;
                         float sqrDist = dif.sqrMagnitude;
 
                         if (sqrDist < closestDistSqr)
                         {
-                            Vector3 targetDir = m_enemy.position - flight.myTransform.position;//combine range and angle
+                            Vector3 targetDir = enemy.position - flight.myTransform.position;//combine range and angle
                             float frontDot = Vector3.Dot(flight.myTransform.forward, targetDir.normalized);
                             // The detection radius shrinks behind us. Dead ahead gives 1, abeam
                             // gives 0.625, directly behind gives 0.25.
@@ -474,19 +474,18 @@ public class CustomAIController : MonoBehaviour {
 
                             if (sqrDist < targetRange * targetRange)
                             {
-                                Vector3 dif2 = m_enemy.position - motion.route.waypoints[motion.route.FindNearestWaypoint(m_enemy.position)].position;
+                                Vector3 dif2 = enemy.position - motion.route.waypoints[motion.route.FindNearestWaypoint(enemy.position)].position;
                                 float sqrDist2 = dif2.sqrMagnitude;
                                 if (sqrDist2 < targetting.combatRange*targetting.combatRange)//inside targetting zone
                                 {
-                                    Vector3 dif3 = m_enemy.position - flight.myTransform.position;
-                                    float dist = dif3.magnitude;
+                                    float dist = dif.magnitude;
 
                                     // Any hit on avoidLayer between us and the enemy blocks the
                                     // target.
-                                    if (!Physics.Raycast(flight.myTransform.position, m_enemy.position - flight.myTransform.position, dist, flight.avoidLayer))
+                                    if (!Physics.Raycast(flight.myTransform.position, enemy.position - flight.myTransform.position, dist, flight.avoidLayer))
                                     {//line of sight is clear
                                         closestDistSqr = sqrDist;
-                                        closestObj = m_enemy;
+                                        closestObj = enemy;
                                     }
                                 }
                             }
@@ -525,16 +524,16 @@ public class CustomAIController : MonoBehaviour {
 	}
 
 	protected void StartEngaging(){
-		bool isSquadL = (squadron == null || squadIndex == 0);
+		bool isSquadLeader = (squadron == null || squadIndex == 0);
 
 		// The leader starts every follower engaging. Each follower then begins with a
 		// startReturnTime break-away run.
-		if(isSquadL && squadron != null){
+		if(isSquadLeader && squadron != null){
 			for(int i = 1; i < squadron.squadMembers.Count; ++ i){
 				squadron.squadMembers[i].StartEngaging();
 			}
 		}
-        else if (!isSquadL && squadron != null)
+        else if (!isSquadLeader && squadron != null)
         {
 			engagement.returnTimer = engagement.startReturnTime;
 		}

@@ -69,11 +69,11 @@ public class Keyboard : MonoBehaviour {
 		txt.color = new Color32 (45, 45, 45, 255);
 	}
 
-	public void ImageColorNormal(Image txt){
-		txt.color = new Color32 (128,128,128, 255); //128
+	public void ImageColorNormal(Image image){
+		image.color = new Color32 (128,128,128, 255); //128
 	}
-	public void ImageColorPressed(Image txt){
-		txt.color = new Color32 (45,45,45, 255);
+	public void ImageColorPressed(Image image){
+		image.color = new Color32 (45,45,45, 255);
 	}
 
 	public void UpdateButtonSymbols(){
@@ -82,21 +82,21 @@ public class Keyboard : MonoBehaviour {
 		if (isShiftPressed != shiftFlag) {
 			shiftFlag = isShiftPressed;
 			foreach (Transform child in keyboard.transform) {
-				foreach (Transform row in child) {
-					if (row.name.Equals ("Text")) {
-						string s = row.GetComponent<Text> ().text.ToLower ();
+				foreach (Transform part in child) {
+					if (part.name.Equals ("Text")) {
+						string s = part.GetComponent<Text> ().text.ToLower ();
 						if (isShiftPressed) {
-							s = row.GetComponent<Text> ().text.ToUpper ();
+							s = part.GetComponent<Text> ().text.ToUpper ();
 						}
-						row.GetComponent<Text> ().text = s;
+						part.GetComponent<Text> ().text = s;
 					}
 					// Only the key named "shift" gets its picture tinted, dark while shift is on.
-					if (child.name.ToLower ().Equals ("shift") && row.name.Equals ("Picture")) {
+					if (child.name.ToLower ().Equals ("shift") && part.name.Equals ("Picture")) {
 						Color32 color = new Color32 (128, 128, 128, 255);
 						if (isShiftPressed) {
 							color = new Color32 (45, 45, 45, 255);
 						}
-						row.GetComponent<Image> ().color = color;
+						part.GetComponent<Image> ().color = color;
 					}
 				}
 
@@ -135,14 +135,14 @@ public class Keyboard : MonoBehaviour {
 		if (isShiftPressed != shiftFlag) {
 			shiftFlag = isShiftPressed;
 			foreach (Transform child in keyboard.transform) {
-				foreach (Transform row in child) {
-					if (row.name.Equals ("Text")) {
-						Text rowTxt = row.GetComponent<Text> ();
-						string s = rowTxt.text.ToLower ();
+				foreach (Transform part in child) {
+					if (part.name.Equals ("Text")) {
+						Text partText = part.GetComponent<Text> ();
+						string s = partText.text.ToLower ();
 						if (isShiftPressed) {
 							s = s.ToUpper ();
 						}
-						rowTxt.text = s;
+						partText.text = s;
 					}
 				}
 			}
@@ -159,13 +159,13 @@ public class Keyboard : MonoBehaviour {
 	}
 	public IEnumerator HideYield(){
 		isVisible = false;
-		bool flag = false;
+		bool done = false;
 		float timer = Time.realtimeSinceStartup;
 		// The blocker stays on after hiding; only ShowYield turns it off.
 		blocker.SetActive (true);
 		RectTransform keybRT = GetComponent <RectTransform> ();
 		float halfHeight = keybRT.rect.height / 2f;
-		while (flag == false) {
+		while (done == false) {
 			// Real time times four gives a quarter-second slide that still runs when the time
 			// scale is zero.
 			float val = ((Time.realtimeSinceStartup - timer) * 4f);
@@ -174,7 +174,7 @@ public class Keyboard : MonoBehaviour {
 			pos.y = posY;
 			keybRT.anchoredPosition = pos;
 			if (val >= 1f) {
-				flag = true;
+				done = true;
 			}
 			yield return null;
 		}
@@ -189,20 +189,20 @@ public class Keyboard : MonoBehaviour {
 		StartCoroutine (ShowYield ());
 	}
 	public IEnumerator ShowYield(){
-		bool flag = false;
+		bool done = false;
 		float timer = Time.realtimeSinceStartup;
 		this.gameObject.SetActive (true);
 		blocker.SetActive (true);
 		RectTransform keybRT = GetComponent <RectTransform> ();
 		float halfHeight = keybRT.rect.height / 2f;
-		while (flag == false) {
+		while (done == false) {
 			float val = ((Time.realtimeSinceStartup - timer) * 4f);
 			float posY = Mathf.Lerp (-halfHeight, halfHeight, val);
 			Vector2 pos = keybRT.anchoredPosition;
 			pos.y = posY;
 			keybRT.anchoredPosition = pos;
 			if (val >= 1f) {
-				flag = true;
+				done = true;
 			}
 			yield return null;
 		}

@@ -9,9 +9,9 @@ public class Lang : MonoBehaviour {
 	
 	
 	public static string strLoading;
-	[NonSerialized]public static string strConnectionFiled;
+	[NonSerialized]public static string strConnectionFailed;
 	public static string strUploading;
-	public static string strUploadFiled;
+	public static string strUploadFailed;
 	public static string strUploadComplete;
 	
 	/// <summary>
@@ -27,10 +27,10 @@ public class Lang : MonoBehaviour {
 		{
 			strLoading=GTXTStorageLoc.Instance.Get("loading");
 			
-			strConnectionFiled=GTXTStorageLoc.Instance.Get("con_failed");
+			strConnectionFailed=GTXTStorageLoc.Instance.Get("con_failed");
 			
 			strUploading=GTXTStorageLoc.Instance.Get("upl_ing");
-			strUploadFiled=GTXTStorageLoc.Instance.Get("upl_fail");
+			strUploadFailed=GTXTStorageLoc.Instance.Get("upl_fail");
 			strUploadComplete=GTXTStorageLoc.Instance.Get("upl_comp");
 		}
 		

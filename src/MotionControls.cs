@@ -12,9 +12,9 @@
         public PatrolRoute route;
         CustomAIController controller;
         /// <summary>
-        /// Index into route.patrolPoints for every sequence, not only the random one.
+        /// Index into route.patrolPoints.
         /// </summary>
-        int randomPoint;  // Randomize Patrol Point
+        int currentPoint;
         bool patrolReverse;                              //Set the direction of the patrol
         bool patrolWait;                                 //Start Patrol Waiting
         float patrolWaitTimer = 0;                       //The timer used for waiting patrols
@@ -50,7 +50,7 @@
         // Use this for initialization
         void Start()
         {
-            randomPoint = 0;
+            currentPoint = 0;
             patrolWaitTime = 1.0f;
             // Update reads this controller's transform, so the object must carry a
             // CustomAIController.
@@ -107,11 +107,11 @@
                     // different one; with one point the index stays put.
                     if (route.patrolPoints.Length > 1)
                     {
-                        int oldpoint = randomPoint;
+                        int oldpoint = currentPoint;
 
                         // Prevent from repeating points.
-                        while (randomPoint == oldpoint)
-                            randomPoint = UnityEngine.Random.Range(0, route.patrolPoints.Length);
+                        while (currentPoint == oldpoint)
+                            currentPoint = UnityEngine.Random.Range(0, route.patrolPoints.Length);
                     }
                 }
                 else if (route.patrolSequence == PatrolRoute.Sequence.Normal)
@@ -119,10 +119,10 @@
                     if (route.patrolPoints.Length > 1)
                     {
                         // Increment point by one.
-                        randomPoint = randomPoint + 1;
+                        currentPoint = currentPoint + 1;
                         // Wraps around: with 4 points, index 3 goes back to 0.
-                        if (randomPoint >= route.patrolPoints.Length)
-                            randomPoint = 0;
+                        if (currentPoint >= route.patrolPoints.Length)
+                            currentPoint = 0;
                     }
                 }
 
@@ -134,11 +134,11 @@
                 {
                     if (route.patrolPoints.Length > 1)
                     {
-                        int oldpoint = randomPoint;
+                        int oldpoint = currentPoint;
 
                         // Prevent from repeating points.
-                        while (randomPoint == oldpoint)
-                            randomPoint = UnityEngine.Random.Range(0, route.patrolPoints.Length);
+                        while (currentPoint == oldpoint)
+                            currentPoint = UnityEngine.Random.Range(0, route.patrolPoints.Length);
                     }
                 }
                 else if (route.patrolSequence == PatrolRoute.Sequence.Normal)
@@ -148,21 +148,21 @@
                         // Increment point by one.
                         if (!patrolReverse)
                         {
-                            randomPoint = randomPoint + 1;
-                            if (randomPoint >= route.patrolPoints.Length)
+                            currentPoint = currentPoint + 1;
+                            if (currentPoint >= route.patrolPoints.Length)
                             {
                                 // The end point is visited twice when turning: with 4 points the
                                 // order runs 0,1,2,3,3,2,1,0,0,1.
-                                randomPoint = route.patrolPoints.Length - 1;
+                                currentPoint = route.patrolPoints.Length - 1;
                                 patrolReverse = true;
                             }
                         }
                         else
                         {
-                            randomPoint = randomPoint - 1;
-                            if (randomPoint < 0)
+                            currentPoint = currentPoint - 1;
+                            if (currentPoint < 0)
                             {
-                                randomPoint = 0;
+                                currentPoint = 0;
 
                                 patrolReverse = false;
                             }
@@ -176,11 +176,11 @@
             {
                 // The index stops at Length, one past the last point, and stays there on later
                 // calls.
-                if (randomPoint == route.patrolPoints.Length)
+                if (currentPoint == route.patrolPoints.Length)
                     return;
 
                 // Increment point by one.
-                randomPoint = randomPoint + 1;
+                currentPoint = currentPoint + 1;
             }
         }
     }

@@ -81,7 +81,7 @@ public class PatrolRoute : MonoBehaviour
 		{		
 			float distance = float.MaxValue;
 			PatrolRoute result = null;
-			int findedWaypoinIndex = -1;
+			int foundWaypointIndex = -1;
 			
 			foreach(PatrolRoute route in routes)
 			{
@@ -97,13 +97,13 @@ public class PatrolRoute : MonoBehaviour
 					{
 						distance = useDistance;
 						result = route;
-						findedWaypoinIndex = i;
+						foundWaypointIndex = i;
 					}
 				}
 			}
 			
 			// Stays -1, with a null route, when no route has waypoints.
-			waypointIndex = findedWaypoinIndex;
+			waypointIndex = foundWaypointIndex;
 			
 			return result;
 		}

@@ -168,13 +168,13 @@ public class PlayerGUITargets:PlayerGUI {
 			// Sizes are fractions of screen height, so 0.05 on a 1080-high screen gives 54 px.
 			float recticleSizeToRender = recticleSize * Screen.height;
 			float halfRecticle = recticleSizeToRender / 2f;
-			Rect recticleRect1 = new Rect(screenPos.x - halfRecticle, screenPos.y - halfRecticle, recticleSizeToRender, recticleSizeToRender);
-			GUI.DrawTexture(recticleRect1, recticleTexture);
+			Rect recticleRect = new Rect(screenPos.x - halfRecticle, screenPos.y - halfRecticle, recticleSizeToRender, recticleSizeToRender);
+			GUI.DrawTexture(recticleRect, recticleTexture);
 			if (lockedOn == target) {
 				recticleSizeToRender = lockSize * Screen.height;
 				halfRecticle = recticleSizeToRender / 2f;
-				recticleRect1 = new Rect(screenPos.x - halfRecticle, screenPos.y - halfRecticle, recticleSizeToRender, recticleSizeToRender);
-				GUI.DrawTexture(recticleRect1, lockTexture);
+				recticleRect = new Rect(screenPos.x - halfRecticle, screenPos.y - halfRecticle, recticleSizeToRender, recticleSizeToRender);
+				GUI.DrawTexture(recticleRect, lockTexture);
 			}
 			return true;
 		} else {

@@ -66,13 +66,13 @@ public class ResourcePool : MonoBehaviour {
 	
 	public ResourcePoolObj GetObjectFromPool() {
 		float stamp = Time.timeSinceLevelLoad;
-		foreach (ResourcePoolObj rPool in pool) {
+		foreach (ResourcePoolObj poolObject in pool) {
 			// An object is reused only 0.1 s after its removal, so a just-returned object is not
 			// handed straight back out.
-			if (stamp > rPool.removedTime + 0.1f && !rPool.gameObject.activeSelf) {
-				rPool.gameObject.SetActive(true);
-				rPool.ResetAll();
-				return rPool;
+			if (stamp > poolObject.removedTime + 0.1f && !poolObject.gameObject.activeSelf) {
+				poolObject.gameObject.SetActive(true);
+				poolObject.ResetAll();
+				return poolObject;
 			}
 		}
 		// When every object is busy, a new one is made up to poolMaximumSize. After that the

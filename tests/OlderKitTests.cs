@@ -129,7 +129,7 @@ public class OlderKitTests : SceneTest
 			controls = Mission.Make("ship", Vector3.zero).AddComponent<MotionControls>();
 			controls.route = route;
 		});
-		FieldInfo point = typeof(MotionControls).GetField("randomPoint", BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo point = typeof(MotionControls).GetField("currentPoint", BindingFlags.NonPublic | BindingFlags.Instance);
 		var seen = new int[expected.Length];
 		for (int i = 0; i < expected.Length; i++)
 		{
